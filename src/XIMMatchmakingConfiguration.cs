@@ -1,0 +1,138 @@
+using System;
+using UnityAOT;
+
+namespace Xim
+{
+    /// <summary>
+    /// Wrapper class of an Xbox Interactivity matchmaking configuration.
+    /// </summary>
+    public class XIMMatchmakingConfiguration : IWrappedObject, IDisposable
+    {
+        /// <summary>
+        /// Create an Xbox Interactivity matchmaking configuration instance.
+        /// </summary>
+        public XIMMatchmakingConfiguration()
+        {
+            // The parameterless constructor creates its own native configuration. The IntPtr
+            // constructor adopts one that is passed in.
+            m_Self = XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_Create();
+        }
+
+        /// <summary>
+        /// Sets the custom game mode used during matchmaking.
+        /// </summary>
+        public UInt32 CustomGameMode
+        {
+            // The custom game mode can be set but not read back.
+            set
+            {
+                XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_SetCustomGameMode(m_Self, value);
+            }
+        }
+
+        /// <summary>
+        /// A bitmask of DLCs/title updates that must be present on all matched players.
+        /// </summary>
+        public UInt64 DlcModes
+        {
+            get
+            {
+                return XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_DlcModes(m_Self);
+            }
+            set
+            {
+                XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_SetDlcModes(m_Self, value);
+            }
+        }
+
+        /// <summary>
+        /// A bitmask of roles that every player in the match must to hold.
+        /// </summary>
+        public byte RequiredRoles
+        {
+            get
+            {
+                return XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_RequiredRoles(m_Self);
+            }
+            set
+            {
+                XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_SetRequiredRoles(m_Self, value);
+            }
+        }
+
+        private XIMTeamConfiguration m_TeamConfiguration;
+
+        /// <summary>
+        /// Returns the team configuration of the game session.
+        /// </summary>
+        /// <returns>
+        /// XIMTeamConfiguration The team configuration of the game session.
+        /// </returns>
+        public XIMTeamConfiguration TeamConfiguration
+        {
+            get
+            {
+                // The wrapper is built once on first access and reused after that. Later calls
+                // never ask the plugin again, even if its team configuration would differ.
+                if (m_TeamConfiguration == null)
+                {
+                    m_TeamConfiguration = new XIMTeamConfiguration(XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_TeamConfiguration(m_Self));
+                }
+                return m_TeamConfiguration;
+            }
+        }
+
+
+        #region Other Generated
+        /// <summary>
+        /// Internal constructor
+        /// </summary>
+        public XIMMatchmakingConfiguration(IntPtr self)
+        {
+            SetNativePtr(self);
+        }
+
+        /// <summary>
+        /// Internal Setter
+        /// </summary>
+        public void SetNativePtr(IntPtr self)
+        {
+            // Unlike the other wrappers, a zero handle is accepted here. Replacing a non-zero
+            // handle first disposes the native object it referred to. When called from the
+            // constructor m_Self is still zero, so nothing is disposed.
+            if (m_Self != IntPtr.Zero)
+            {
+                XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_Dispose(m_Self);
+            }
+            m_Self = self;
+        }
+
+        /// <summary>
+        /// Internal Getter
+        /// </summary>
+        public IntPtr GetNativePtr()
+        {
+            return m_Self;
+        }
+
+        private IntPtr m_Self;
+        ~XIMMatchmakingConfiguration()
+        {
+            Dispose();
+        }
+
+        /// <summary>
+        /// Clears the handle without calling XIMMatchmakingConfiguration_Dispose. Only SetNativePtr
+        /// releases the native object.
+        /// </summary>
+        public void Dispose()
+        {
+            // Always destroy the ptrs as any wrapper will be a different instance
+            if (m_Self != IntPtr.Zero)
+            {
+                m_Self = IntPtr.Zero;
+            }
+        }
+        #endregion Other Generated
+    }
+}
