@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xim;
 
 namespace Xim.Tests
@@ -8,6 +9,39 @@ namespace Xim.Tests
     /// </summary>
     public abstract class XimTest : IDisposable
     {
+        /// <summary>
+        /// Starts XIM with these local users, as a game does.
+        /// </summary>
+        protected static void Start(params string[] localXboxUserIds)
+        {
+            XIMPlugin.InitializePlugin(0);
+            XIM.Initialize("00000000-0000-0000-0000-000000000001", 1);
+            XIM.SetIntendedLocalXboxUserIds((uint)localXboxUserIds.Length, localXboxUserIds);
+        }
+
+        /// <summary>
+        /// Finishes the last frame's batch and starts the next; its changes stay readable until the
+        /// next call.
+        /// </summary>
+        protected static XIMStateChange[] Frame()
+        {
+            XIM.FinishProcessingStateChanges();
+            return XIM.StartProcessingStateChanges();
+        }
+
+        protected static XIMStateChangeType[] Types(XIMStateChange[] changes)
+        {
+            return changes.Select(c => c.Type).ToArray();
+        }
+
+        /// <summary>
+        /// The typed views of the changes of that type, in order.
+        /// </summary>
+        protected static T[] Of<T>(XIMStateChange[] changes, XIMStateChangeType type)
+        {
+            return changes.Where(c => c.Type == type).Select(c => (T)Activator.CreateInstance(typeof(T), c)).ToArray();
+        }
+
         public void Dispose()
         {
             XIM.FinishProcessingStateChanges();

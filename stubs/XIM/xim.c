@@ -25,6 +25,7 @@ static wc *wdup(const wc *s) {
   if (!s) return NULL;
   size_t n = wlen(s) + 1; wc *d = malloc(n * sizeof(wc)); memcpy(d, s, n * sizeof(wc)); return d;
 }
+static int weq(const wc *a, const wc *b) { size_t n = wlen(a); return n == wlen(b) && !memcmp(a, b, n * sizeof(wc)); }
 
 /* ---- state changes ---- */
 typedef struct player player;
@@ -53,6 +54,7 @@ static sc **queue; static uint32_t nqueue;
 static batch *batches;
 static int inited, plugin;
 static uint32_t processors[8];
+static void forget_world(void);
 
 static sc *push(int32_t type, player *p) {
   sc *s = calloc(1, sizeof(sc)); s->type = type; s->p = p;
@@ -77,6 +79,7 @@ X void XIM_Cleanup(void) {
   for (uint32_t i = 0; i < nqueue; i++) sc_free(queue[i]);
   free(queue); queue = NULL; nqueue = 0;
   while (batches) { batch *b = batches; batches = b->next; for (sc **i = b->items; *i; i++) sc_free(*i); free(b); }
+  forget_world();
   inited = 0;
 }
 
@@ -175,3 +178,138 @@ GET(XIMJoinableNetworkQueryUpdatedStateChange_ModifiedJoinableNetworkInformation
 GET(XIMJoinableNetworkQueryUpdatedStateChange_ModifiedJoinableNetworkInformationList, void **, s->l[1])
 GET(XIMJoinableNetworkQueryUpdatedStateChange_RemovedJoinableNetworkInformationCount, uint32_t, s->n[2])
 GET(XIMJoinableNetworkQueryUpdatedStateChange_RemovedJoinableNetworkInformationList, void **, s->l[2])
+
+/* ---- world: users and the current network ---- */
+#define ON(v) if (!inited) return v
+enum { NotMoving = 2, KickedByPlayer = 3, LeftNetworkExited = 4 };        /* XIMPlayerLeftReason */
+enum { CalledLeaveNetwork = 0, ExitKicked = 5, NoLocalUsers = 7, NetworkFull = 8, NetworkNotJoinable = 10 };
+enum { PlayersJoining = 0, AuthorityMoving = 1 };
+
+typedef struct { int n; wc **names, **values; } props;
+static void props_set(props *p, const wc *name, const wc *value) {
+  for (int i = 0; i < p->n; i++) if (weq(p->names[i], name)) { free(p->values[i]); p->values[i] = wdup(value); return; }
+  p->names = realloc(p->names, (p->n + 1) * sizeof(wc *)); p->values = realloc(p->values, (p->n + 1) * sizeof(wc *));
+  p->names[p->n] = wdup(name); p->values[p->n++] = wdup(value);
+}
+static wc *props_get(props *p, const wc *name) { for (int i = 0; i < p->n; i++) if (weq(p->names[i], name)) return p->values[i]; return NULL; }
+static void props_free(props *p) {
+  for (int i = 0; i < p->n; i++) { free(p->names[i]); free(p->values[i]); }
+  free(p->names); free(p->values); memset(p, 0, sizeof *p);
+}
+
+typedef struct { uint32_t msgs, bytes, latency; } path;
+struct player {
+  wc *xuid, *tag; int device; /* 0: this device */
+  uint8_t team, muted; float volume; props props; path path;
+  struct { player *p; } local; /* the local-player handle */
+};
+static player **users; static int nusers, devices; /* every user met; they live until XIM_Cleanup */
+static player **ptable;                            /* the last XIM_GetPlayers table */
+static struct { int active, cap; player **p; int n; player *host; props props; } net;
+
+static player *user(const wc *xuid, int local) {
+  player *p = NULL;
+  for (int i = 0; i < nusers && !p; i++) if (weq(users[i]->xuid, xuid)) p = users[i];
+  if (!p) {
+    static const char pre[] = "Player "; size_t n = wlen(xuid);
+    p = calloc(1, sizeof *p); p->xuid = wdup(xuid); p->volume = 1.0f; p->local.p = p;
+    p->tag = malloc((7 + n + 1) * sizeof(wc));
+    for (int i = 0; i < 7; i++) p->tag[i] = pre[i];
+    memcpy(p->tag + 7, xuid, (n + 1) * sizeof(wc));
+    p->device = ++devices; p->path.latency = 40;
+    users = realloc(users, (nusers + 1) * sizeof *users); users[nusers++] = p;
+  }
+  if (local) p->device = 0, p->path.latency = 0;
+  return p;
+}
+static int has(player **l, int n, player *p) { for (int i = 0; i < n; i++) if (l[i] == p) return 1; return 0; }
+static int locals(void) { int k = 0; for (int i = 0; i < net.n; i++) k += !net.p[i]->device; return k; }
+
+static void forget_world(void) {
+  for (int i = 0; i < nusers; i++) { free(users[i]->xuid); free(users[i]->tag); props_free(&users[i]->props); free(users[i]); }
+  free(users); users = NULL; nusers = devices = 0;
+  free(ptable); ptable = NULL;
+  props_free(&net.props); free(net.p); memset(&net, 0, sizeof net);
+}
+
+X void XIM_SetIntendedLocalXboxUserIds(uint32_t n, const wc **ids) {
+  ON();
+  for (int i = 0; i < nusers; i++) if (!users[i]->device) users[i]->device = ++devices, users[i]->path.latency = 40;
+  for (uint32_t i = 0; i < n; i++) user(ids[i], 1);
+}
+
+static void left(player *p, int reason) { push(PlayerLeft, p)->a = reason; }
+static void exit_network(int reason) {
+  for (int i = 0; i < net.n; i++) left(net.p[i], LeftNetworkExited);
+  push(NetworkExited, NULL)->a = reason;
+  props_free(&net.props); free(net.p); memset(&net, 0, sizeof net);
+}
+static void reconciling(int type, int was) {
+  sc *s = push(AuthorityReconciling, NULL); s->a = type; s->was = was; s->now = !net.host;
+}
+
+/* Moves the local users, the host and (with bring) the current network's remote players to a
+   new network of cap players. */
+static void move(int type, int bring, player *host, int cap, int joinable) {
+  push(MoveToNetworkStarting, NULL)->a = type;
+  player **np = malloc((nusers + 1) * sizeof *np); int k = 0;
+  for (int i = 0; i < nusers; i++) if (!users[i]->device) np[k++] = users[i];
+  int reason = !k ? NoLocalUsers : !joinable ? NetworkNotJoinable : -1;
+  if (reason < 0 && host) np[k++] = host;
+  if (reason < 0 && bring) for (int i = 0; i < net.n; i++) if (net.p[i]->device && !has(np, k, net.p[i])) np[k++] = net.p[i];
+  if (reason < 0 && k > cap) reason = NetworkFull;
+  if (reason >= 0) { free(np); exit_network(reason); return; }
+  for (int i = 0; i < net.n; i++) if (!has(np, k, net.p[i])) left(net.p[i], NotMoving);
+  for (int i = 0; i < k; i++) if (!has(net.p, net.n, np[i])) push(PlayerJoined, np[i]);
+  int was = net.active && !net.host;
+  props_free(&net.props); free(net.p);
+  net.active = 1; net.cap = cap; net.p = np; net.n = k; net.host = host;
+  push(MoveToNetworkSucceeded, NULL)->a = type;
+  reconciling(PlayersJoining, was);
+}
+
+X void XIM_MoveToNewNetwork(uint8_t maxPlayers, int32_t bring) { ON(); move(0, bring, NULL, maxPlayers, 1); }
+X void XIM_LeaveNetwork(void) { ON(); if (net.active) exit_network(CalledLeaveNetwork); }
+
+X void XIM_KickPlayer(player *p) {
+  ON();
+  if (!has(net.p, net.n, p)) return;
+  int i = 0; while (net.p[i] != p) i++;
+  memmove(net.p + i, net.p + i + 1, (--net.n - i) * sizeof *net.p);
+  left(p, KickedByPlayer);
+  if (!locals()) { exit_network(ExitKicked); return; }
+  if (p == net.host) { net.host = NULL; reconciling(AuthorityMoving, 0); }
+}
+
+X void XIM_GetPlayers(uint32_t *count, player ***players) {
+  *count = 0; *players = NULL;
+  ON();
+  free(ptable); ptable = malloc((net.n + 1) * sizeof *ptable); memcpy(ptable, net.p, net.n * sizeof *ptable);
+  *count = net.n; *players = ptable;
+}
+
+/* ---- players ---- */
+X wc *XIMPlayer_Gamertag(player *p) { ON(NULL); return p->tag; }
+X wc *XIMPlayer_XboxUserId(player *p) { ON(NULL); return p->xuid; }
+X uint8_t XIMPlayer_TeamIndex(player *p) { ON(0); return p->team; }
+X wc *XIMPlayer_GetPlayerCustomProperty(player *p, const wc *name) { ON(NULL); return props_get(&p->props, name); }
+X uint8_t XIMPlayer_IsOnSameDeviceAsOtherPlayer(player *p, player *o) { ON(0); return p->device == o->device; }
+X float XIMPlayer_ChatAudioRenderVolume(player *p) { ON(0); return p->volume; }
+X void XIMPlayer_SetChatAudioRenderVolume(player *p, float v) { ON(); p->volume = v; }
+X uint8_t XIMPlayer_ChatMuted(player *p) { ON(0); return p->muted; }
+X void XIMPlayer_SetChatMuted(player *p, uint8_t m) { ON(); p->muted = m; }
+X int32_t XIMPlayer_ChatIndicator(player *p) { ON(0); return p->muted ? 2 /* Muted */ : 0 /* Silent */; }
+X void *XIMPlayer_Local(player *p) { ON(NULL); return p->device ? NULL : &p->local; }
+X path *XIMPlayer_NetworkPathInformation(player *p) { ON(NULL); return &p->path; }
+X uint32_t XIMNetworkPathInformation_SendQueueSizeInMessages(path *p) { return p->msgs; }
+X uint32_t XIMNetworkPathInformation_SendQueueSizeInBytes(path *p) { return p->bytes; }
+X uint32_t XIMNetworkPathInformation_RoundTripLatencyInMilliseconds(path *p) { return p->latency; }
+
+/* ---- local player (self is the handle from XIMPlayer_Local) ---- */
+typedef struct { player *p; } local;
+X void XIMLocal_SetTeamIndex(local *l, uint8_t team) { ON(); l->p->team = team; push(PlayerTeamIndexChanged, l->p); }
+X void XIMLocal_SetPlayerCustomProperty(local *l, const wc *name, const wc *value) {
+  ON();
+  props_set(&l->p->props, name, value);
+  sc *s = push(PlayerCustomPropertiesChanged, l->p); table(s, 0, 1)[0] = own(s, wdup(name));
+}
