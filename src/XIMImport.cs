@@ -35,7 +35,7 @@ namespace Xim
         public static extern string XIMNetworkConfiguration_Description(IntPtr self);
         [DllImport("XIM", EntryPoint = "XIMNetworkConfiguration_SetDescription",
             CallingConvention = CallingConvention.StdCall)]
-        public static extern string XIMNetworkConfiguration_SetDescription(IntPtr self, [MarshalAs(UnmanagedType.LPWStr)]string value);
+        public static extern void XIMNetworkConfiguration_SetDescription(IntPtr self, [MarshalAs(UnmanagedType.LPWStr)]string value);
         [DllImport("XIM", EntryPoint = "XIMNetworkConfiguration_DlcModes",
             CallingConvention = CallingConvention.StdCall)]
         public static extern UInt64 XIMNetworkConfiguration_DlcModes(IntPtr self);
@@ -210,7 +210,7 @@ public enum XIMAllowedPlayerJoins
     Followed = 0x4, 
     Matchmade = 0x8, 
     Queried = 0x10, 
-    OutOfBandReservation = 0x11, 
+    OutOfBandReservation = 0x20, 
 }
 
 /// <summary>

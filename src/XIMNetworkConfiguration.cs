@@ -150,8 +150,9 @@ namespace Xim
             {
                 if (m_Tags == null)
                 {
-                    // The native getter receives the cache while it is still null and nothing
-                    // assigns it here, so reads before any set return null.
+                    // The native getter returns the count when given no array, then fills an array
+                    // of that size.
+                    m_Tags = new string[XIMNetworkConfigurationPlugin.XIMNetworkConfiguration_Tags(m_Self, null)];
                     XIMNetworkConfigurationPlugin.XIMNetworkConfiguration_Tags(m_Self, m_Tags);
                 }
 
