@@ -205,7 +205,15 @@ struct player {
 };
 static player **users; static int nusers, devices; /* every user met; they live until XIM_Cleanup */
 static player **ptable;                            /* the last XIM_GetPlayers table */
-static struct { int active, cap; player **p; int n; player *host; props props; } net;
+typedef struct { uint8_t count, min, max; } team;
+typedef struct {
+  int32_t allowed; uint64_t mode, dlc; uint32_t map; uint8_t roles, require;
+  wc *desc, *pass; int ntags; wc **tags; team team;
+} cfg;
+static struct { int active, cap; player **p; int n; player *host; props props; cfg cfg; } net;
+static void judge(int gone);
+static void cfg_clear(cfg *c);
+static void forget_query(void);
 
 static player *user(const wc *xuid, int local) {
   player *p = NULL;
@@ -229,7 +237,8 @@ static void forget_world(void) {
   for (int i = 0; i < nusers; i++) { free(users[i]->xuid); free(users[i]->tag); props_free(&users[i]->props); free(users[i]); }
   free(users); users = NULL; nusers = devices = 0;
   free(ptable); ptable = NULL;
-  props_free(&net.props); free(net.p); memset(&net, 0, sizeof net);
+  props_free(&net.props); cfg_clear(&net.cfg); free(net.p); memset(&net, 0, sizeof net);
+  forget_query();
 }
 
 X void XIM_SetIntendedLocalXboxUserIds(uint32_t n, const wc **ids) {
@@ -241,8 +250,9 @@ X void XIM_SetIntendedLocalXboxUserIds(uint32_t n, const wc **ids) {
 static void left(player *p, int reason) { push(PlayerLeft, p)->a = reason; }
 static void exit_network(int reason) {
   for (int i = 0; i < net.n; i++) left(net.p[i], LeftNetworkExited);
+  judge(1);
   push(NetworkExited, NULL)->a = reason;
-  props_free(&net.props); free(net.p); memset(&net, 0, sizeof net);
+  props_free(&net.props); cfg_clear(&net.cfg); free(net.p); memset(&net, 0, sizeof net);
 }
 static void reconciling(int type, int was) {
   sc *s = push(AuthorityReconciling, NULL); s->a = type; s->was = was; s->now = !net.host;
@@ -262,10 +272,11 @@ static void move(int type, int bring, player *host, int cap, int joinable) {
   for (int i = 0; i < net.n; i++) if (!has(np, k, net.p[i])) left(net.p[i], NotMoving);
   for (int i = 0; i < k; i++) if (!has(net.p, net.n, np[i])) push(PlayerJoined, np[i]);
   int was = net.active && !net.host;
-  props_free(&net.props); free(net.p);
+  props_free(&net.props); cfg_clear(&net.cfg); free(net.p);
   net.active = 1; net.cap = cap; net.p = np; net.n = k; net.host = host;
   push(MoveToNetworkSucceeded, NULL)->a = type;
   reconciling(PlayersJoining, was);
+  judge(0);
 }
 
 X void XIM_MoveToNewNetwork(uint8_t maxPlayers, int32_t bring) { ON(); move(0, bring, NULL, maxPlayers, 1); }
@@ -279,6 +290,7 @@ X void XIM_KickPlayer(player *p) {
   left(p, KickedByPlayer);
   if (!locals()) { exit_network(ExitKicked); return; }
   if (p == net.host) { net.host = NULL; reconciling(AuthorityMoving, 0); }
+  judge(0);
 }
 
 X void XIM_GetPlayers(uint32_t *count, player ***players) {
@@ -313,3 +325,154 @@ X void XIMLocal_SetPlayerCustomProperty(local *l, const wc *name, const wc *valu
   props_set(&l->p->props, name, value);
   sc *s = push(PlayerCustomPropertiesChanged, l->p); table(s, 0, 1)[0] = own(s, wdup(name));
 }
+
+/* ---- configuration and custom properties ---- */
+X uint8_t XIMTeamConfiguration_TeamCount(team *t) { return t->count; }
+X void XIMTeamConfiguration_SetTeamCount(team *t, uint8_t v) { t->count = v; }
+X uint8_t XIMTeamConfiguration_MinPlayerCountPerTeam(team *t) { return t->min; }
+X void XIMTeamConfiguration_SetMinPlayerCountPerTeam(team *t, uint8_t v) { t->min = v; }
+X uint8_t XIMTeamConfiguration_MaxPlayerCountPerTeam(team *t) { return t->max; }
+X void XIMTeamConfiguration_SetMaxPlayerCountPerTeam(team *t, uint8_t v) { t->max = v; }
+
+static void tags_free(int *n, wc ***tags) { for (int i = 0; i < *n; i++) free((*tags)[i]); free(*tags); *n = 0; *tags = NULL; }
+static void tags_set(int *n, wc ***tags, wc *const *from, int count) {
+  tags_free(n, tags);
+  *tags = malloc((count + 1) * sizeof(wc *));
+  for (int i = 0; i < count; i++) (*tags)[i] = wdup(from[i]);
+  *n = count;
+}
+static uint8_t tags_get(int n, wc **tags, wc **out) { if (out) for (int i = 0; i < n; i++) out[i] = wdup(tags[i]); return n; }
+static int tags_in(int n, wc **tags, const wc *tag) { for (int i = 0; i < n; i++) if (weq(tags[i], tag)) return 1; return 0; }
+
+static void cfg_clear(cfg *c) { free(c->desc); free(c->pass); tags_free(&c->ntags, &c->tags); memset(c, 0, sizeof *c); }
+static void cfg_copy(cfg *d, const cfg *s) {
+  cfg_clear(d); *d = *s; d->desc = wdup(s->desc); d->pass = wdup(s->pass);
+  d->ntags = 0; d->tags = NULL; tags_set(&d->ntags, &d->tags, s->tags, s->ntags);
+}
+
+X cfg *XIMNetworkConfiguration_Create(void) { return calloc(1, sizeof(cfg)); }
+X void XIMNetworkConfiguration_Dispose(cfg *c) { cfg_clear(c); free(c); }
+X int32_t XIMNetworkConfiguration_AllowedPlayerJoins(cfg *c) { return c->allowed; }
+X void XIMNetworkConfiguration_SetAllowedPlayerJoins(cfg *c, int32_t v) { c->allowed = v; }
+X uint64_t XIMNetworkConfiguration_CustomGameMode(cfg *c) { return c->mode; }
+X void XIMNetworkConfiguration_SetCustomGameMode(cfg *c, uint64_t v) { c->mode = v; }
+X wc *XIMNetworkConfiguration_Description(cfg *c) { return wdup(c->desc); }
+X void XIMNetworkConfiguration_SetDescription(cfg *c, const wc *v) { free(c->desc); c->desc = wdup(v); }
+X uint64_t XIMNetworkConfiguration_DlcModes(cfg *c) { return c->dlc; }
+X void XIMNetworkConfiguration_SetDlcModes(cfg *c, uint64_t v) { c->dlc = v; }
+X uint32_t XIMNetworkConfiguration_MapIndex(cfg *c) { return c->map; }
+X void XIMNetworkConfiguration_SetMapIndex(cfg *c, uint32_t v) { c->map = v; }
+X wc *XIMNetworkConfiguration_Passcode(cfg *c) { return wdup(c->pass); }
+X void XIMNetworkConfiguration_SetPasscode(cfg *c, const wc *v) { free(c->pass); c->pass = wdup(v); }
+X uint8_t XIMNetworkConfiguration_RequiredRoles(cfg *c) { return c->roles; }
+X void XIMNetworkConfiguration_SetRequiredRoles(cfg *c, uint8_t v) { c->roles = v; }
+X uint8_t XIMNetworkConfiguration_RequirePlayerRolesAndSkillConfiguration(cfg *c) { return c->require; }
+X void XIMNetworkConfiguration_SetRequirePlayerRolesAndSkillConfiguration(cfg *c, uint8_t v) { c->require = v; }
+X uint8_t XIMNetworkConfiguration_Tags(cfg *c, wc **out) { return tags_get(c->ntags, c->tags, out); }
+X void XIMNetworkConfiguration_SetTags(cfg *c, wc *const *tags, int32_t n) { tags_set(&c->ntags, &c->tags, tags, n); }
+X team *XIMNetworkConfiguration_TeamConfiguration(cfg *c) { return &c->team; }
+
+X cfg *XIM_NetworkConfiguration(void) {
+  ON(NULL);
+  if (!net.active) return NULL;
+  cfg *c = calloc(1, sizeof *c); cfg_copy(c, &net.cfg); return c;
+}
+
+X void XIM_SetNetworkConfiguration(cfg *c) {
+  ON();
+  if (!net.active) return;
+  cfg *o = &net.cfg; int tags = o->ntags != c->ntags;
+  for (int i = 0; i < c->ntags && !tags; i++) tags = !weq(o->tags[i], c->tags[i]);
+  int32_t f = (o->allowed != c->allowed) | (memcmp(&o->team, &c->team, sizeof(team)) != 0) << 1
+    | (o->mode != c->mode) << 2 | (o->dlc != c->dlc) << 3 | (o->roles != c->roles) << 4
+    | (o->require != c->require) << 5 | !weq(o->desc, c->desc) << 6 | !weq(o->pass, c->pass) << 7
+    | (o->map != c->map) << 8 | tags << 9;
+  cfg_copy(o, c);
+  if (f) { push(NetworkConfigurationChanged, NULL)->a = f; judge(0); }
+}
+
+X void XIM_SetNetworkCustomProperty(const wc *name, const wc *value) {
+  ON();
+  if (!net.active) return;
+  props_set(&net.props, name, value);
+  sc *s = push(NetworkCustomPropertiesChanged, NULL); table(s, 0, 1)[0] = own(s, wdup(name));
+}
+X wc *XIM_GetNetworkCustomProperty(const wc *name) { ON(NULL); return props_get(&net.props, name); }
+
+/* ---- joinable network query ---- */
+typedef struct { uint64_t mode; uint32_t map; uint8_t passfree; int ntags; wc **tags; team team; } filters;
+X filters *XIMJoinableNetworkQueryFilters_Create(void) { return calloc(1, sizeof(filters)); }
+X void XIMJoinableNetworkQueryFilters_Dispose(filters *f) { tags_free(&f->ntags, &f->tags); free(f); }
+X uint64_t XIMJoinableNetworkQueryFilters_CustomGameModeFilter(filters *f) { return f->mode; }
+X void XIMJoinableNetworkQueryFilters_SetCustomGameModeFilter(filters *f, uint64_t v) { f->mode = v; }
+X uint32_t XIMJoinableNetworkQueryFilters_MapIndexFilter(filters *f) { return f->map; }
+X void XIMJoinableNetworkQueryFilters_SetMapIndexFilter(filters *f, uint32_t v) { f->map = v; }
+X uint8_t XIMJoinableNetworkQueryFilters_PasscodeFreeFilter(filters *f) { return f->passfree; }
+X void XIMJoinableNetworkQueryFilters_SetPasscodeFreeFilter(filters *f, uint8_t v) { f->passfree = v; }
+X uint8_t XIMJoinableNetworkQueryFilters_TagFilters(filters *f, wc **out) { return tags_get(f->ntags, f->tags, out); }
+X void XIMJoinableNetworkQueryFilters_SetTagFilters(filters *f, wc *const *tags, int32_t n) { tags_set(&f->ntags, &f->tags, tags, n); }
+X team *XIMJoinableNetworkQueryFilters_TeamConfigurationFilter(filters *f) { return &f->team; }
+
+static struct { int running, listed; filters f; } query;
+static void forget_query(void) { tags_free(&query.f.ntags, &query.f.tags); memset(&query, 0, sizeof query); }
+
+static int listed(void) {
+  cfg *c = &net.cfg; filters *f = &query.f;
+  if (!net.active || !(c->allowed & 0x10 /* Queried */)) return 0;
+  if ((f->mode && f->mode != c->mode) || (f->map && f->map != c->map) || (f->passfree && wlen(c->pass))) return 0;
+  for (int i = 0; i < f->ntags; i++) if (!tags_in(c->ntags, c->tags, f->tags[i])) return 0;
+  return (!f->team.count || f->team.count == c->team.count) && (!f->team.min || f->team.min == c->team.min)
+    && (!f->team.max || f->team.max == c->team.max);
+}
+
+typedef struct {
+  uint32_t index; team team; uint8_t count; uint64_t mode, dlc; uint8_t roles; wc *desc;
+  uint8_t pass; uint32_t map; uint8_t ntags; wc **tags; uint32_t rtt;
+} info;
+static info *snapshot(sc *s) {
+  info *i = own(s, calloc(1, sizeof(info))); cfg *c = &net.cfg;
+  i->team = c->team; i->count = net.n; i->mode = c->mode; i->dlc = c->dlc; i->roles = c->roles;
+  i->desc = own(s, wdup(c->desc)); i->pass = wlen(c->pass) > 0; i->map = c->map; i->rtt = net.host ? 40 : 0;
+  i->ntags = c->ntags; i->tags = own(s, calloc(c->ntags + 1, sizeof(wc *)));
+  for (int k = 0; k < c->ntags; k++) i->tags[k] = own(s, wdup(c->tags[k]));
+  return i;
+}
+
+/* A running query judges each change of the network again: New, Modified or Removed. */
+static void judge(int gone) {
+  int now = !gone && listed();
+  if (!query.running || (!now && !query.listed)) return;
+  sc *s = push(JoinableNetworkQueryUpdated, NULL);
+  table(s, now ? query.listed : 2, 1)[0] = snapshot(s);
+  query.listed = now;
+}
+
+X void XIM_StartJoinableNetworkQuery(filters *f) {
+  ON();
+  int any = 0; for (int i = 0; i < nusers; i++) any |= !users[i]->device;
+  forget_query();
+  tags_set(&query.f.ntags, &query.f.tags, f->tags, f->ntags);
+  query.f.mode = f->mode; query.f.map = f->map; query.f.passfree = f->passfree; query.f.team = f->team;
+  sc *s = push(StartJoinableNetworkQueryCompleted, NULL);
+  if (!any) { s->a = 2 /* NoLocalUsers */; return; }
+  query.running = 1; query.listed = listed();
+  if (query.listed) table(s, 0, 1)[0] = snapshot(s);
+}
+
+X void XIM_StopJoinableNetworkQuery(void) {
+  ON();
+  if (query.running) push(JoinableNetworkQueryStopped, NULL);
+  query.running = 0;
+}
+
+X uint32_t XIMJoinableNetworkInformation_LocalIndex(info *i) { return i->index; }
+X team *XIMJoinableNetworkInformation_TeamConfiguration(info *i) { return &i->team; }
+X uint8_t XIMJoinableNetworkInformation_CurrentPlayerCount(info *i) { return i->count; }
+X uint64_t XIMJoinableNetworkInformation_CustomGameMode(info *i) { return i->mode; }
+X uint64_t XIMJoinableNetworkInformation_DlcModes(info *i) { return i->dlc; }
+X uint8_t XIMJoinableNetworkInformation_RequiredRoles(info *i) { return i->roles; }
+X wc *XIMJoinableNetworkInformation_Description(info *i) { return i->desc; }
+X uint8_t XIMJoinableNetworkInformation_RequiresPasscode(info *i) { return i->pass; }
+X uint32_t XIMJoinableNetworkInformation_MapIndex(info *i) { return i->map; }
+X uint8_t XIMJoinableNetworkInformation_Tags(info *i, wc ***tags) { *tags = i->tags; return i->ntags; }
+X uint32_t XIMJoinableNetworkInformation_EstimatedRoundTripLatencyInMilliseconds(info *i) { return i->rtt; }
