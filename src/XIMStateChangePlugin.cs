@@ -326,8 +326,8 @@ namespace Xim
         {
             get
             {
-                IntPtr _JoinableXboxUserIds = XIMStateChangePlugin.XIMRequestJoinableXboxUserIdsCompletedStateChange_JoinableXboxUserIds(m_Self);
-                uint _JoinableXboxUserIdCount = XIMStateChangePlugin.XIMRequestJoinableXboxUserIdsCompletedStateChange_JoinableXboxUserIdCount(m_Self);
+                IntPtr _JoinableXboxUserIds = XIMStateChangePlugin.XIMCreateOutOfBandReservationCompletedStateChange_XboxUserIds(m_Self);
+                uint _JoinableXboxUserIdCount = XIMStateChangePlugin.XIMCreateOutOfBandReservationCompletedStateChange_XboxUserIdCount(m_Self);
 
                 if (( _JoinableXboxUserIdCount > 0 ) && ( _JoinableXboxUserIds != IntPtr.Zero ))
                 {
