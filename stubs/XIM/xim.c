@@ -211,6 +211,7 @@ typedef struct {
   wc *desc, *pass; int ntags; wc **tags; team team;
 } cfg;
 static struct { int active, cap; player **p; int n; player *host; props props; cfg cfg; } net;
+typedef struct { uint32_t mode; uint64_t dlc; uint8_t roles; team team; } mmcfg;
 static void judge(int gone);
 static void cfg_clear(cfg *c);
 static void forget_query(void);
@@ -259,12 +260,14 @@ static void reconciling(int type, int was) {
 }
 
 /* Moves the local users, the host and (with bring) the current network's remote players to a
-   new network of cap players. */
-static void move(int type, int bring, player *host, int cap, int joinable) {
-  push(MoveToNetworkStarting, NULL)->a = type;
+   new network of cap players; mm is the matchmaking configuration of a matchmade move. */
+static void move(int type, int bring, player *host, const mmcfg *mm, int cap, int joinable) {
+  sc *s = push(MoveToNetworkStarting, NULL); s->a = type;
+  if (mm) s->mm = memcpy(own(s, malloc(sizeof *mm)), mm, sizeof *mm);
   player **np = malloc((nusers + 1) * sizeof *np); int k = 0;
   for (int i = 0; i < nusers; i++) if (!users[i]->device) np[k++] = users[i];
   int reason = !k ? NoLocalUsers : !joinable ? NetworkNotJoinable : -1;
+  if (reason < 0 && mm) { s = push(MatchmakingProgressUpdated, NULL); s->a = 4 /* Searching */; }
   if (reason < 0 && host) np[k++] = host;
   if (reason < 0 && bring) for (int i = 0; i < net.n; i++) if (net.p[i]->device && !has(np, k, net.p[i])) np[k++] = net.p[i];
   if (reason < 0 && k > cap) reason = NetworkFull;
@@ -274,12 +277,14 @@ static void move(int type, int bring, player *host, int cap, int joinable) {
   int was = net.active && !net.host;
   props_free(&net.props); cfg_clear(&net.cfg); free(net.p);
   net.active = 1; net.cap = cap; net.p = np; net.n = k; net.host = host;
-  push(MoveToNetworkSucceeded, NULL)->a = type;
+  if (mm) net.cfg.mode = mm->mode, net.cfg.dlc = mm->dlc, net.cfg.roles = mm->roles, net.cfg.team = mm->team;
+  s = push(MoveToNetworkSucceeded, NULL); s->a = type;
+  if (mm) s->mm = memcpy(own(s, malloc(sizeof *mm)), mm, sizeof *mm);
   reconciling(PlayersJoining, was);
   judge(0);
 }
 
-X void XIM_MoveToNewNetwork(uint8_t maxPlayers, int32_t bring) { ON(); move(0, bring, NULL, maxPlayers, 1); }
+X void XIM_MoveToNewNetwork(uint8_t maxPlayers, int32_t bring) { ON(); move(0, bring, NULL, NULL, maxPlayers, 1); }
 X void XIM_LeaveNetwork(void) { ON(); if (net.active) exit_network(CalledLeaveNetwork); }
 
 X void XIM_KickPlayer(player *p) {
@@ -476,3 +481,94 @@ X uint8_t XIMJoinableNetworkInformation_RequiresPasscode(info *i) { return i->pa
 X uint32_t XIMJoinableNetworkInformation_MapIndex(info *i) { return i->map; }
 X uint8_t XIMJoinableNetworkInformation_Tags(info *i, wc ***tags) { *tags = i->tags; return i->ntags; }
 X uint32_t XIMJoinableNetworkInformation_EstimatedRoundTripLatencyInMilliseconds(info *i) { return i->rtt; }
+
+/* ---- other ways into a network ---- */
+/* Joins the network hosted by the user xuid: a remote user, never an empty xuid or a local one. */
+static void join(int type, const wc *xuid) {
+  player *host = wlen(xuid) ? user(xuid, 0) : NULL;
+  if (host && !host->device) host = NULL;
+  move(type, 0, host, NULL, 32, host != NULL);
+}
+X void XIM_MoveToNetworkUsingJoinableXboxUserId(const wc *xuid) { ON(); join(2, xuid); }
+X void XIM_MoveToNetworkUsingOutOfBandReservation(const wc *reservation) { ON(); move(4, 0, NULL, NULL, 32, wlen(reservation) > 0); }
+
+X mmcfg *XIMMatchmakingConfiguration_Create(void) { return calloc(1, sizeof(mmcfg)); }
+X void XIMMatchmakingConfiguration_Dispose(mmcfg *m) { free(m); }
+X void XIMMatchmakingConfiguration_SetCustomGameMode(mmcfg *m, uint32_t v) { m->mode = v; }
+X uint64_t XIMMatchmakingConfiguration_DlcModes(mmcfg *m) { return m->dlc; }
+X void XIMMatchmakingConfiguration_SetDlcModes(mmcfg *m, uint64_t v) { m->dlc = v; }
+X uint8_t XIMMatchmakingConfiguration_RequiredRoles(mmcfg *m) { return m->roles; }
+X void XIMMatchmakingConfiguration_SetRequiredRoles(mmcfg *m, uint8_t v) { m->roles = v; }
+X team *XIMMatchmakingConfiguration_TeamConfiguration(mmcfg *m) { return &m->team; }
+X void XIM_MoveToNetworkUsingMatchmaking(mmcfg *m, int32_t bring) {
+  ON();
+  move(3, bring, NULL, m, m->team.count && m->team.max ? m->team.count * m->team.max : 32, 1);
+}
+
+/* Activation args: key=value pairs, &-separated, after a '?'. */
+typedef struct { wc *local, *target, *context; } act;
+static wc *param(const wc *args, const char *key) {
+  const wc *p = args; size_t n = strlen(key);
+  while (p && *p && *p != '?') p++;
+  while (p && *p) {
+    const wc *e = ++p; size_t i = 0;
+    while (*e && *e != '&') e++;
+    while (i < n && p + i < e && p[i] == (wc)key[i]) i++;
+    if (i == n && p + n < e && p[n] == '=') {
+      wc *v = calloc(e - p - n, sizeof(wc)); memcpy(v, p + n + 1, (e - p - n - 1) * sizeof(wc)); return v;
+    }
+    p = e;
+  }
+  return NULL;
+}
+X act *XIMProtocolActivationInformation_Create(void) { return calloc(1, sizeof(act)); }
+X void XIMProtocolActivationInformation_Dispose(act *a) { free(a->local); free(a->target); free(a->context); free(a); }
+X wc *XIMProtocolActivationInformation_LocalXboxUserId(act *a) { return a->local; }
+X wc *XIMProtocolActivationInformation_TargetXboxUserId(act *a) { return a->target; }
+X wc *XIMProtocolActivationInformation_InviteContext(act *a) { return a->context; }
+X uint8_t XIM_ExtractProtocolActivationInformation(const wc *args, act *a) {
+  ON(0);
+  free(a->local); free(a->target); free(a->context);
+  a->local = param(args, "localXboxUserId"); a->target = param(args, "targetXboxUserId"); a->context = param(args, "inviteContext");
+  return wlen(a->local) && wlen(a->target);
+}
+X void XIM_MoveToNetworkUsingProtocolActivatedEventArgs(const wc *args) {
+  ON();
+  wc *local = param(args, "localXboxUserId"), *target = param(args, "targetXboxUserId");
+  join(1, wlen(local) ? target : NULL);
+  free(local); free(target);
+}
+
+/* ---- invites and joinable users ---- */
+X void XIMLocal_ShowInviteUI(local *l, const wc *context) {
+  ON();
+  push(ShowInviteUiCompleted, l->p)->a = net.active ? 0 /* Succeeded */ : 1 /* FailedNotInNetwork */;
+}
+
+X void XIMLocal_InviteUsers(local *l, uint32_t n, const wc **ids, const wc *context) {
+  ON();
+  if (!net.active) return;
+  int joined = 0, was = !net.host;
+  for (uint32_t i = 0; i < n; i++) {
+    player *p = wlen(ids[i]) ? user(ids[i], 0) : NULL;
+    if (!p || has(net.p, net.n, p) || !(net.cfg.allowed & 0x2 /* Invited */) || net.n >= net.cap) continue;
+    net.p = realloc(net.p, (net.n + 1) * sizeof *net.p); net.p[net.n++] = p;
+    push(PlayerJoined, p); joined = 1;
+  }
+  if (joined) { reconciling(PlayersJoining, was); judge(0); }
+}
+
+X void XIM_RequestJoinableXboxUserIds(int32_t group) {
+  ON();
+  sc *s = push(RequestJoinableXboxUserIdsCompleted, NULL); s->a = group;
+  if (group != 1 /* People */) return;
+  int k = 0; for (int i = 0; i < nusers; i++) k += users[i]->device != 0;
+  void **ids = table(s, 0, k); k = 0;
+  for (int i = 0; i < nusers; i++) if (users[i]->device) ids[k++] = own(s, wdup(users[i]->xuid));
+}
+
+/* ---- authority: this device, or the remote host's ---- */
+static struct { int unused; } authority;
+X void *XIM_Authority(void) { ON(NULL); return net.active ? &authority : NULL; }
+X uint8_t XIMAuthority_IsLocal(void *a) { ON(0); return !net.host; }
+X path *XIMAuthority_NetworkPathInformation(void *a) { ON(NULL); return net.host ? &net.host->path : NULL; }
