@@ -30,6 +30,12 @@ players[0].Local.SetTeamIndex(1);
 players[0].Local.SetPlayerCustomProperty("rank", "gold");
 RunFrame();
 Console.WriteLine($"{players[0].Gamertag}: team {players[0].TeamIndex}, rank {players[0].GetPlayerCustomProperty("rank")}");
+if (players.Length > 1)
+{
+    players[0].Local.SendChatText("hello");
+    players[0].Local.SendDataToOtherPlayers(new byte[] { 1, 2, 3 }, new[] { players[1] }, XIMSendType.GuaranteedAndSequential);
+    RunFrame();
+}
 
 XIM.LeaveNetwork();
 RunFrame();
@@ -68,6 +74,14 @@ static bool RunFrame()
                 break;
             case XIMStateChangeType.PlayerTeamIndexChanged:
                 fields = new XIMPlayerTeamIndexChangedStateChange(change).Player.Gamertag;
+                break;
+            case XIMStateChangeType.ChatTextReceived:
+                var chat = new XIMChatTextReceivedStateChange(change);
+                fields = $"{chat.Sender.Gamertag} to {chat.Receivers.Length} player(s): {chat.Message}";
+                break;
+            case XIMStateChangeType.PlayerToPlayerDataReceived:
+                var data = new XIMPlayerToPlayerDataReceivedStateChange(change);
+                fields = $"{data.Sender.Gamertag} to {data.Receivers[0].Gamertag}: {BitConverter.ToString(data.Message)}";
                 break;
             case XIMStateChangeType.PlayerCustomPropertiesChanged:
                 var properties = new XIMPlayerCustomPropertiesChangedStateChange(change);

@@ -8,13 +8,6 @@ namespace Xim.Tests
 {
     public class ConfigurationTests : XimTest
     {
-        private static void NewNetwork()
-        {
-            Start("100");
-            XIM.MoveToNewNetwork(4, XIMPlayersToMove.BringOnlyLocalPlayers);
-            Frame();
-        }
-
         /// <summary>
         /// A queryable network: Queried, game mode 7, map 5, tag "coop", two teams of 1 to 2.
         /// </summary>
@@ -41,7 +34,7 @@ namespace Xim.Tests
         public void ChangesTheNetworkConfiguration()
         {
             Assert.Null(XIM.NetworkConfiguration);
-            NewNetwork();
+            NewNetwork("100");
             var config = XIM.NetworkConfiguration;
             Assert.Equal(XIMAllowedPlayerJoins.None, config.AllowPlayerJoins);
             Assert.Empty(config.Tags);
@@ -78,7 +71,7 @@ namespace Xim.Tests
         [Fact]
         public void SetsNetworkCustomProperties()
         {
-            NewNetwork();
+            NewNetwork("100");
             XIM.SetNetworkCustomProperty("map", "docks");
 
             var changed = Of<XIMNetworkCustomPropertiesChangedStateChange>(Frame(), NetworkCustomPropertiesChanged).Single();
@@ -90,7 +83,7 @@ namespace Xim.Tests
         [Fact]
         public void QueriesJoinableNetworks()
         {
-            NewNetwork();
+            NewNetwork("100");
             var config = Queryable();
             config.Description = "Friday night";
             config.DlcModes = 3;
@@ -130,7 +123,7 @@ namespace Xim.Tests
         [Fact]
         public void AnOverlongDescriptionOrPasscodeThrowsAndSetsNothing()
         {
-            NewNetwork();
+            NewNetwork("100");
             var config = XIM.NetworkConfiguration;
 
             Assert.Throws<ArgumentException>(() => config.Description = new string('d', 1024));
@@ -154,7 +147,7 @@ namespace Xim.Tests
         [InlineData("team")]
         public void EachFilterDropsANetworkThatDoesNotMatchIt(string filter)
         {
-            NewNetwork();
+            NewNetwork("100");
             var config = Queryable();
             var filters = new XIMJoinableNetworkQueryFilters();
             switch (filter)
@@ -174,7 +167,7 @@ namespace Xim.Tests
         [Fact]
         public void AConfigurationChangeWhileAQueryRunsGivesNewModifiedAndRemoved()
         {
-            NewNetwork();
+            NewNetwork("100");
             Assert.Null(Query(new XIMJoinableNetworkQueryFilters()));
 
             var config = Queryable();
@@ -198,7 +191,7 @@ namespace Xim.Tests
         [Fact]
         public void ANetworkAllowingOnlyOutOfBandReservationIsNotListed()
         {
-            NewNetwork();
+            NewNetwork("100");
             var config = Queryable();
             config.AllowPlayerJoins = XIMAllowedPlayerJoins.OutOfBandReservation;
             XIM.NetworkConfiguration = config;

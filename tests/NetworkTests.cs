@@ -7,14 +7,6 @@ namespace Xim.Tests
 {
     public class NetworkTests : XimTest
     {
-        private static XIMPlayer[] NewNetwork(params string[] localXboxUserIds)
-        {
-            Start(localXboxUserIds);
-            XIM.MoveToNewNetwork(4, XIMPlayersToMove.BringOnlyLocalPlayers);
-            Frame();
-            return XIM.GetPlayers();
-        }
-
         [Fact]
         public void MovesToANewNetworkAndReportsItFrameByFrame()
         {

@@ -16,11 +16,9 @@ namespace Xim.Tests
             return Frame();
         }
 
-        private static void NewNetwork(XIMAllowedPlayerJoins allowed)
+        private static void NewNetworkAllowing(XIMAllowedPlayerJoins allowed)
         {
-            Start("100");
-            XIM.MoveToNewNetwork(4, XIMPlayersToMove.BringOnlyLocalPlayers);
-            Frame();
+            NewNetwork("100");
             var config = XIM.NetworkConfiguration;
             config.AllowPlayerJoins = allowed;
             XIM.NetworkConfiguration = config;
@@ -106,7 +104,7 @@ namespace Xim.Tests
         [Fact]
         public void InvitesUsersWhoJoinAsRemotePlayers()
         {
-            NewNetwork(XIMAllowedPlayerJoins.Invited);
+            NewNetworkAllowing(XIMAllowedPlayerJoins.Invited);
             var local = XIM.GetPlayers()[0].Local;
             local.ShowInviteUi("ctf");
             var shown = Of<XIMShowInviteUiCompletedStateChange>(Frame(), ShowInviteUiCompleted).Single();
@@ -162,7 +160,7 @@ namespace Xim.Tests
         [Fact]
         public void InviteesDoNotJoinWhileTheNetworkDoesNotAllowInvited()
         {
-            NewNetwork(XIMAllowedPlayerJoins.Local | XIMAllowedPlayerJoins.Queried);
+            NewNetworkAllowing(XIMAllowedPlayerJoins.Local | XIMAllowedPlayerJoins.Queried);
             XIM.GetPlayers()[0].Local.InviteUsers(new[] { "900" }, null);
 
             Assert.Empty(Frame());

@@ -20,6 +20,17 @@ namespace Xim.Tests
         }
 
         /// <summary>
+        /// Starts XIM with these local users and moves them to a new network; returns its players.
+        /// </summary>
+        protected static XIMPlayer[] NewNetwork(params string[] localXboxUserIds)
+        {
+            Start(localXboxUserIds);
+            XIM.MoveToNewNetwork(4, XIMPlayersToMove.BringOnlyLocalPlayers);
+            Frame();
+            return XIM.GetPlayers();
+        }
+
+        /// <summary>
         /// Finishes the last frame's batch and starts the next; its changes stay readable until the
         /// next call.
         /// </summary>

@@ -55,6 +55,7 @@ static batch *batches;
 static int inited, plugin;
 static uint32_t processors[8];
 static void forget_world(void);
+static void new_frame(void);
 
 static sc *push(int32_t type, player *p) {
   sc *s = calloc(1, sizeof(sc)); s->type = type; s->p = p;
@@ -89,7 +90,9 @@ X uint32_t XIM_GetThreadProcessor(int32_t id) { return inited && id >= 0 && id <
 /* ---- the state-change frame ---- */
 X void XIM_StartProcessingStateChanges(uint32_t *count, sc ***changes) {
   *count = 0; *changes = NULL;
-  if (!inited || !nqueue) return;
+  if (!inited) return;
+  new_frame();
+  if (!nqueue) return;
   batch *b = malloc(sizeof(batch) + (nqueue + 1) * sizeof(sc *));
   memcpy(b->items, queue, nqueue * sizeof(sc *)); b->items[nqueue] = NULL;
   b->next = batches; batches = b;
@@ -205,6 +208,8 @@ struct player {
 };
 static player **users; static int nusers, devices; /* every user met; they live until XIM_Cleanup */
 static player **ptable;                            /* the last XIM_GetPlayers table */
+static int32_t chat;                               /* XIMChatTargets */
+static uint8_t *kept;                              /* this device's reconciliation data */
 typedef struct { uint8_t count, min, max; } team;
 typedef struct {
   int32_t allowed; uint64_t mode, dlc; uint32_t map; uint8_t roles, require;
@@ -237,7 +242,8 @@ static int locals(void) { int k = 0; for (int i = 0; i < net.n; i++) k += !net.p
 static void forget_world(void) {
   for (int i = 0; i < nusers; i++) { free(users[i]->xuid); free(users[i]->tag); props_free(&users[i]->props); free(users[i]); }
   free(users); users = NULL; nusers = devices = 0;
-  free(ptable); ptable = NULL;
+  free(ptable); ptable = NULL; chat = 0;
+  free(kept); kept = NULL;
   props_free(&net.props); cfg_clear(&net.cfg); free(net.p); memset(&net, 0, sizeof net);
   forget_query();
 }
@@ -572,3 +578,76 @@ static struct { int unused; } authority;
 X void *XIM_Authority(void) { ON(NULL); return net.active ? &authority : NULL; }
 X uint8_t XIMAuthority_IsLocal(void *a) { ON(0); return !net.host; }
 X path *XIMAuthority_NetworkPathInformation(void *a) { ON(NULL); return net.host ? &net.host->path : NULL; }
+
+/* ---- data and chat ---- */
+static void new_frame(void) { for (int i = 0; i < nusers; i++) users[i]->path.msgs = users[i]->path.bytes = 0; }
+static void count(player *p, uint32_t size, int32_t queue) {
+  p->path.bytes += size;
+  if (++p->path.msgs == 16) push(SendQueueAlertTriggered, p)->a = queue;
+}
+/* Delivers to the local targets as one change, and counts the message on every target's path. */
+static void send(int type, int32_t queue, player *sender, uint32_t size, const uint8_t *msg, uint32_t n, player **targets) {
+  uint32_t k = 0;
+  for (uint32_t i = 0; i < n; i++) k += !targets[i]->device;
+  if (k) {
+    sc *s = push(type, sender); void **r = table(s, 0, k); k = 0;
+    for (uint32_t i = 0; i < n; i++) if (!targets[i]->device) r[k++] = targets[i];
+    bytes(s, msg, size);
+  }
+  for (uint32_t i = 0; i < n; i++) count(targets[i], size, queue);
+}
+X void XIMLocal_SendDataToOtherPlayers(local *l, uint32_t size, const uint8_t *msg, uint32_t n, player **targets, int32_t sendType) {
+  ON();
+  if (net.active) send(PlayerToPlayerDataReceived, 0 /* PlayerToPlayer */, l->p, size, msg, n, targets);
+}
+X void XIMLocal_SendDataToAuthority(local *l, uint32_t size, const uint8_t *msg, int32_t sendType) {
+  ON();
+  if (!net.active) return;
+  if (net.host) count(net.host, size, 2 /* PlayerToAuthority */);
+  else bytes(push(PlayerToAuthorityDataReceived, l->p), msg, size);
+}
+X void XIMAuthority_SendDataToPlayers(void *a, uint32_t size, const uint8_t *msg, uint32_t n, player **targets, int32_t sendType) {
+  ON();
+  if (net.active && !net.host) send(AuthorityToPlayerDataReceived, 1 /* AuthorityToPlayer */, NULL, size, msg, n, targets);
+}
+
+X void XIMLocal_SendChatText(local *l, const wc *text) {
+  ON();
+  player *p = l->p, **r = malloc((net.n + 1) * sizeof *r); int k = 0;
+  for (int i = 0; i < net.n && !p->muted; i++) {
+    player *o = net.p[i];
+    if (o != p && !o->device && (!chat || o->team == p->team)) r[k++] = o;
+  }
+  if (k) { sc *s = push(ChatTextReceived, p); memcpy(table(s, 0, k), r, k * sizeof *r); s->text = own(s, wdup(text)); }
+  free(r);
+}
+X void XIM_SetChatTargets(int32_t targets) { ON(); if (targets != chat) { chat = targets; push(ChatTargetsChanged, NULL); } }
+X int32_t XIM_ChatTargets(void) { ON(0); return chat; }
+/* The stand-in device has no speech services. */
+X uint8_t XIMLocal_ChatSpeechToTextConversionPreferenceEnabled(local *l) { return 0; }
+X uint8_t XIMLocal_ChatTextToSpeechConversionPreferenceEnabled(local *l) { return 0; }
+
+/* ---- authority reconciliation ---- */
+typedef struct { uint32_t n; player **senders; uint8_t was; uint32_t size; uint8_t *data; } recon;
+X void XIMAuthority_SetAuthorityReconciliationData(void *a, sc *change, uint32_t size, const uint8_t *data) {
+  ON();
+  if (!net.active) return;
+  free(kept); kept = memcpy(malloc(size + 1), data, size);
+  if (net.host) { sc *s = push(AuthorityReconciledRemote, NULL); s->a = change->a; bytes(s, data, size); return; }
+  sc *s = push(AuthorityReconciledLocal, NULL); s->a = change->a;
+  recon *r = own(s, calloc(1, sizeof *r)); table(s, 0, 1)[0] = r;
+  r->senders = own(s, malloc((net.n + 1) * sizeof(player *)));
+  for (int i = 0; i < net.n; i++) if (!net.p[i]->device) r->senders[r->n++] = net.p[i];
+  r->was = change->was; r->size = size; r->data = memcpy(own(s, malloc(size + 1)), data, size);
+}
+X void XIMAuthority_SetAuthorityReconciledData(void *a, sc *change, uint32_t size, const uint8_t *data) {
+  ON();
+  if (!net.active) return;
+  sc *s = push(AuthorityReconciledRemote, NULL); s->a = change->a; bytes(s, data, size);
+  for (int i = 0; i < net.n; i++) if (net.p[i]->device) count(net.p[i], size, 1 /* AuthorityToPlayer */);
+}
+X uint32_t XIMReconciliationData_SenderCount(recon *r) { return r->n; }
+X uint8_t XIMReconciliationData_WasAuthority(recon *r) { return r->was; }
+X uint32_t XIMReconciliationData_DataSize(recon *r) { return r->size; }
+X player *XIMReconciliationData_GetSender(recon *r, uint32_t i) { return i < r->n ? r->senders[i] : NULL; }
+X uint8_t *XIMReconciliationData_Data(recon *r) { return r->data; }
