@@ -45,9 +45,9 @@ static void *own(sc *s, void *p) {
 }
 static void sc_free(sc *s) { for (int i = 0; i < s->nown; i++) free(s->own[i]); free(s->own); free(s); }
 static void **table(sc *s, int k, uint32_t n) { s->n[k] = n; return s->l[k] = own(s, calloc(n + 1, sizeof(void *))); }
-static uint8_t *bytes(sc *s, const uint8_t *data, uint32_t size) {
-  s->size = size; s->data = own(s, malloc(size + 1)); if (size) memcpy(s->data, data, size); return s->data;
-}
+/* A copy owned by the change; never NULL, even for 0 bytes. */
+static void *copy(sc *s, const void *from, size_t size) { void *d = own(s, malloc(size + 1)); if (size) memcpy(d, from, size); return d; }
+static void bytes(sc *s, const uint8_t *data, uint32_t size) { s->size = size; s->data = copy(s, data, size); }
 
 typedef struct batch { struct batch *next; sc *items[]; } batch;
 static sc **queue; static uint32_t nqueue;
@@ -269,7 +269,7 @@ static void reconciling(int type, int was) {
    new network of cap players; mm is the matchmaking configuration of a matchmade move. */
 static void move(int type, int bring, player *host, const mmcfg *mm, int cap, int joinable) {
   sc *s = push(MoveToNetworkStarting, NULL); s->a = type;
-  if (mm) s->mm = memcpy(own(s, malloc(sizeof *mm)), mm, sizeof *mm);
+  if (mm) s->mm = copy(s, mm, sizeof *mm);
   player **np = malloc((nusers + 1) * sizeof *np); int k = 0;
   for (int i = 0; i < nusers; i++) if (!users[i]->device) np[k++] = users[i];
   int reason = !k ? NoLocalUsers : !joinable ? NetworkNotJoinable : -1;
@@ -285,7 +285,7 @@ static void move(int type, int bring, player *host, const mmcfg *mm, int cap, in
   net.active = 1; net.cap = cap; net.p = np; net.n = k; net.host = host;
   if (mm) net.cfg.mode = mm->mode, net.cfg.dlc = mm->dlc, net.cfg.roles = mm->roles, net.cfg.team = mm->team;
   s = push(MoveToNetworkSucceeded, NULL); s->a = type;
-  if (mm) s->mm = memcpy(own(s, malloc(sizeof *mm)), mm, sizeof *mm);
+  if (mm) s->mm = copy(s, mm, sizeof *mm);
   reconciling(PlayersJoining, was);
   judge(0);
 }
@@ -629,21 +629,24 @@ X uint8_t XIMLocal_ChatTextToSpeechConversionPreferenceEnabled(local *l) { retur
 
 /* ---- authority reconciliation ---- */
 typedef struct { uint32_t n; player **senders; uint8_t was; uint32_t size; uint8_t *data; } recon;
+static void reconciled_remote(sc *change, uint32_t size, const uint8_t *data) {
+  sc *s = push(AuthorityReconciledRemote, NULL); s->a = change->a; bytes(s, data, size);
+}
 X void XIMAuthority_SetAuthorityReconciliationData(void *a, sc *change, uint32_t size, const uint8_t *data) {
   ON();
   if (!net.active) return;
   free(kept); kept = memcpy(malloc(size + 1), data, size);
-  if (net.host) { sc *s = push(AuthorityReconciledRemote, NULL); s->a = change->a; bytes(s, data, size); return; }
+  if (net.host) { reconciled_remote(change, size, data); return; }
   sc *s = push(AuthorityReconciledLocal, NULL); s->a = change->a;
   recon *r = own(s, calloc(1, sizeof *r)); table(s, 0, 1)[0] = r;
   r->senders = own(s, malloc((net.n + 1) * sizeof(player *)));
   for (int i = 0; i < net.n; i++) if (!net.p[i]->device) r->senders[r->n++] = net.p[i];
-  r->was = change->was; r->size = size; r->data = memcpy(own(s, malloc(size + 1)), data, size);
+  r->was = change->was; r->size = size; r->data = copy(s, data, size);
 }
 X void XIMAuthority_SetAuthorityReconciledData(void *a, sc *change, uint32_t size, const uint8_t *data) {
   ON();
   if (!net.active) return;
-  sc *s = push(AuthorityReconciledRemote, NULL); s->a = change->a; bytes(s, data, size);
+  reconciled_remote(change, size, data);
   for (int i = 0; i < net.n; i++) if (net.p[i]->device) count(net.p[i], size, 1 /* AuthorityToPlayer */);
 }
 X uint32_t XIMReconciliationData_SenderCount(recon *r) { return r->n; }
