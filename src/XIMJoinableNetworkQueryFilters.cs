@@ -52,9 +52,8 @@ namespace Xim
         }
 
         /// <summary>
-        /// Reads return the cached array; the native getter receives m_TagFilters while it is still
-        /// null, and nothing in this getter assigns it, so until the setter runs the result is
-        /// null.
+        /// Reads return the cached array; the first read before any set asks the native getter for
+        /// the count and then fills an array of that size.
         /// </summary>
         public string[] TagFilters
         {
@@ -62,6 +61,7 @@ namespace Xim
             {
                 if (m_TagFilters == null)
                 {
+                    m_TagFilters = new string[XIMJoinableNetworkQueryFiltersPlugin.XIMJoinableNetworkQueryFilters_TagFilters(m_Self, null)];
                     XIMJoinableNetworkQueryFiltersPlugin.XIMJoinableNetworkQueryFilters_TagFilters(m_Self, m_TagFilters);
                 }
 

@@ -13,9 +13,10 @@ namespace Xim
         /// </summary>
         public XIMMatchmakingConfiguration()
         {
-            // The parameterless constructor creates its own native configuration. The IntPtr
-            // constructor adopts one that is passed in.
+            // The parameterless constructor creates its own native configuration and releases it on
+            // disposal. The IntPtr constructor adopts one that is passed in and leaves it to its owner.
             m_Self = XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_Create();
+            m_Owned = true;
         }
 
         /// <summary>
@@ -116,20 +117,25 @@ namespace Xim
         }
 
         private IntPtr m_Self;
+        private bool m_Owned;
         ~XIMMatchmakingConfiguration()
         {
             Dispose();
         }
 
         /// <summary>
-        /// Clears the handle without calling XIMMatchmakingConfiguration_Dispose. Only SetNativePtr
-        /// releases the native object.
+        /// Releases the native configuration that the parameterless constructor created, then clears
+        /// the handle. An adopted handle is only cleared.
         /// </summary>
         public void Dispose()
         {
             // Always destroy the ptrs as any wrapper will be a different instance
             if (m_Self != IntPtr.Zero)
             {
+                if (m_Owned)
+                {
+                    XIMMatchmakingConfigurationPlugin.XIMMatchmakingConfiguration_Dispose(m_Self);
+                }
                 m_Self = IntPtr.Zero;
             }
         }
