@@ -220,6 +220,7 @@ typedef struct { uint32_t mode; uint64_t dlc; uint8_t roles; team team; } mmcfg;
 static void judge(int gone);
 static void cfg_clear(cfg *c);
 static void forget_query(void);
+static void forget_network(void) { props_free(&net.props); cfg_clear(&net.cfg); free(net.p); memset(&net, 0, sizeof net); }
 
 static player *user(const wc *xuid, int local) {
   player *p = NULL;
@@ -244,7 +245,7 @@ static void forget_world(void) {
   free(users); users = NULL; nusers = devices = 0;
   free(ptable); ptable = NULL; chat = 0;
   free(kept); kept = NULL;
-  props_free(&net.props); cfg_clear(&net.cfg); free(net.p); memset(&net, 0, sizeof net);
+  forget_network();
   forget_query();
 }
 
@@ -259,7 +260,7 @@ static void exit_network(int reason) {
   for (int i = 0; i < net.n; i++) left(net.p[i], LeftNetworkExited);
   judge(1);
   push(NetworkExited, NULL)->a = reason;
-  props_free(&net.props); cfg_clear(&net.cfg); free(net.p); memset(&net, 0, sizeof net);
+  forget_network();
 }
 static void reconciling(int type, int was) {
   sc *s = push(AuthorityReconciling, NULL); s->a = type; s->was = was; s->now = !net.host;
@@ -281,7 +282,7 @@ static void move(int type, int bring, player *host, const mmcfg *mm, int cap, in
   for (int i = 0; i < net.n; i++) if (!has(np, k, net.p[i])) left(net.p[i], NotMoving);
   for (int i = 0; i < k; i++) if (!has(net.p, net.n, np[i])) push(PlayerJoined, np[i]);
   int was = net.active && !net.host;
-  props_free(&net.props); cfg_clear(&net.cfg); free(net.p);
+  forget_network();
   net.active = 1; net.cap = cap; net.p = np; net.n = k; net.host = host;
   if (mm) net.cfg.mode = mm->mode, net.cfg.dlc = mm->dlc, net.cfg.roles = mm->roles, net.cfg.team = mm->team;
   s = push(MoveToNetworkSucceeded, NULL); s->a = type;
