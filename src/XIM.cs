@@ -122,9 +122,9 @@ namespace Xim
             XIMPlugin.XIM_MoveToNetworkUsingMatchmaking(matchmakingConfiguration.GetNativePtr(), playersToMove);
         }
         
-        public static void MoveToNetworkUsingOutOfBandReservation(string outOfBadReservation)
+        public static void MoveToNetworkUsingOutOfBandReservation(string outOfBandReservation)
         {
-            XIMPlugin.XIM_MoveToNetworkUsingOutOfBandReservation(outOfBadReservation);
+            XIMPlugin.XIM_MoveToNetworkUsingOutOfBandReservation(outOfBandReservation);
         }
         
         public static void LeaveNetwork()
