@@ -326,18 +326,18 @@ namespace Xim
         {
             get
             {
-                IntPtr _JoinableXboxUserIds = XIMStateChangePlugin.XIMCreateOutOfBandReservationCompletedStateChange_XboxUserIds(m_Self);
-                uint _JoinableXboxUserIdCount = XIMStateChangePlugin.XIMCreateOutOfBandReservationCompletedStateChange_XboxUserIdCount(m_Self);
+                IntPtr _XboxUserIds = XIMStateChangePlugin.XIMCreateOutOfBandReservationCompletedStateChange_XboxUserIds(m_Self);
+                uint _XboxUserIdCount = XIMStateChangePlugin.XIMCreateOutOfBandReservationCompletedStateChange_XboxUserIdCount(m_Self);
 
-                if (( _JoinableXboxUserIdCount > 0 ) && ( _JoinableXboxUserIds != IntPtr.Zero ))
+                if (( _XboxUserIdCount > 0 ) && ( _XboxUserIds != IntPtr.Zero ))
                 {
-                    string[] _XboxUserIds = new string[_JoinableXboxUserIdCount];
-                    for (int i = 0; i < _JoinableXboxUserIdCount; i++)
+                    string[] _XboxUserIdsArray = new string[_XboxUserIdCount];
+                    for (int i = 0; i < _XboxUserIdCount; i++)
                     {
-                        IntPtr data = Marshal.ReadIntPtr(_JoinableXboxUserIds, (i * IntPtr.Size));
-                        _XboxUserIds[i] = (Marshal.PtrToStringUni(data));
+                        IntPtr data = Marshal.ReadIntPtr(_XboxUserIds, (i * IntPtr.Size));
+                        _XboxUserIdsArray[i] = (Marshal.PtrToStringUni(data));
                     }
-                    return _XboxUserIds;
+                    return _XboxUserIdsArray;
                 }
                 else
                 {
