@@ -126,17 +126,17 @@ namespace Xim.Tests
             NewNetwork("100");
             var config = XIM.NetworkConfiguration;
 
-            Assert.Throws<ArgumentException>(() => config.Description = new string('d', 1024));
-            Assert.Throws<ArgumentException>(() => config.Passcode = new string('p', 65));
+            Assert.Throws<ArgumentException>(() => config.Description = new string('d', XIMNetworkConfiguration.MaxDescriptionLength + 1));
+            Assert.Throws<ArgumentException>(() => config.Passcode = new string('p', XIMNetworkConfiguration.MaxPasscodeLength + 1));
             XIM.NetworkConfiguration = config;
             Assert.Empty(Frame());
             Assert.Null(XIM.NetworkConfiguration.Description);
 
-            config.Description = new string('d', 1023);
-            config.Passcode = new string('p', 64);
+            config.Description = new string('d', XIMNetworkConfiguration.MaxDescriptionLength);
+            config.Passcode = new string('p', XIMNetworkConfiguration.MaxPasscodeLength);
             XIM.NetworkConfiguration = config;
             Assert.Equal(XIMNetworkConfigurationChanged.Description | XIMNetworkConfigurationChanged.Passcode, new XIMNetworkConfigurationChangedStateChange(Frame().Single()).NetworkConfigurationChanged);
-            Assert.Equal(1023, XIM.NetworkConfiguration.Description.Length);
+            Assert.Equal(XIMNetworkConfiguration.MaxDescriptionLength, XIM.NetworkConfiguration.Description.Length);
         }
 
         [Theory]
